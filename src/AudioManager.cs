@@ -47,8 +47,8 @@ public class AudioManager : MonoBehaviour
 	/// <param name="audioParameterMaxValue">Audio parameter max value.</param>
 	/// <param name="useAudioCooldown">Use audio cooldown.</param>
 	/// <param name="isVoice">Is voice.</param>
-	public void PlayAudio (string audioGroup, float audioParameter, float audioParameterMaxValue,
-		bool useAudioCooldown, bool isVoice)
+	public void PlayAudio (string audioGroup, float audioParameter = 0f, float audioParameterMaxValue = 0f,
+		bool useAudioCooldown = false, bool isVoice = false)
 	{
 		if (soundEnabled) 
 		{

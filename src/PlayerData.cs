@@ -21,7 +21,7 @@ public class PlayerData : ISerializable {
 		gold = 0;
 	}
 	
-	public PlayerData(string playerId, string name, float score, int gold, bool trickster) {
+	public PlayerData(string playerId, string name, float score = 0f, int gold = 0, bool trickster = false) {
 		// A null or empty id gets a fresh GUID, and a null name becomes empty, so neither field
 		// ends up null.
 		if (String.IsNullOrEmpty(playerId)) {

@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AudioSubGroup
+{
+	public AudioClip[] audioClips;
+}

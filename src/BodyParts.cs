@@ -1,0 +1,9 @@
+public enum BodyParts
+{
+	Head,
+	Torso,
+	LeftArm,
+	RightArm,
+	LeftLeg,
+	RightLeg
+}

@@ -1,0 +1,6 @@
+namespace Harpoon {
+	public enum ResponseStatus {
+		OK,
+		ERROR
+	}
+}
