@@ -23,7 +23,7 @@ public static class Program
 		GameMaster gameMaster = BuildScene();
 		Engine.Frame(FrameStep);
 		PlayerData player = gameMaster.dataManager.data.player;
-		Debug.Log("Player " + player.id + ": " + (int)player.gold + " gold, best distance " + gameMaster.gameLogic.bestTravelDistance);
+		Debug.Log("Player " + player.id + ": " + (int)player.gold + " gold");
 		foreach (ItemSlot slot in gameMaster.character.equipment.equipment)
 			Debug.Log(slot.itemSlotType + ": " + (slot.equippedItem != null ? slot.equippedItem.name : "empty"));
 
