@@ -371,13 +371,15 @@ public class JobTests : SceneTest
 	{
 		PlacedSingleton placed = new GameObject("Placed").AddComponent<PlacedSingleton>();
 		Assert.Same(placed, PlacedSingleton.Instance);
+		UnityEngine.Object.Destroy(new GameObject("Duplicate").AddComponent<PlacedSingleton>());
+		Assert.Same(placed, PlacedSingleton.Instance);
+		Engine.Clear();
+		Assert.Equal("PlacedSingleton", PlacedSingleton.Instance.name);
 
 		MadeSingleton made = MadeSingleton.Instance;
 		Assert.Equal("MadeSingleton", made.name);
 		Engine.Clear();
 		Assert.Same(made, MadeSingleton.Instance);
-		UnityEngine.Object.Destroy(made.gameObject);
-		Assert.Null(MadeSingleton.Instance);
 	}
 
 	private static Texture2D Pixels(params Color[] colors)

@@ -15,8 +15,8 @@ namespace Analytics
         {
             get
             {
-                // Once any instance is destroyed this flag stays set, so Instance returns null for
-                // the rest of the run.
+                // Once the game quits this flag stays set, so Instance makes no new object while the
+                // rest are destroyed.
                 if (s_IsDestroyed)
                 {
                     return null;
@@ -42,13 +42,16 @@ namespace Analytics
         
         protected virtual void OnDestroy()
         {
-            // We need to kill the instance if the parent gets destroyed
-            if (s_Instance)
+            // We need to kill the instance if the parent gets destroyed; a duplicate leaves it alone
+            if (s_Instance == this)
             {
                 Destroy(s_Instance);
+                s_Instance = null;
             }
+        }
 
-            s_Instance = null;
+        protected virtual void OnApplicationQuit()
+        {
             s_IsDestroyed = true;
         }
     }
